@@ -19,8 +19,7 @@ namespace Learning
         {
             InitializeComponent();
 
-            // The thread is created once here; button1 calls Start on it, and a Thread can be
-            // started only once.
+            // A Thread can be started only once, so button1 starts a new one each time none is running.
             thread1 = new Thread(yichuan);
             dataGrid1.ItemsSource = list;
         }
@@ -38,11 +37,12 @@ namespace Learning
             }
             while (true)
             {
-                // Each generation replays every agent's moves from wherever it stopped last time;
-                // positions are never reset to the start.
+                // Each generation puts every agent back on the start (9,9) and replays its moves.
                 for (int i = 0; i < roleManager.RoleList.Count; i++)
                 {
                     Role r = roleManager.RoleList[i];
+                    r.X = 9;
+                    r.Y = 9;
                     foreach (Direction item in r.Directions)
                     {
                         mapmanager.TryMove(ref r, item);
@@ -121,7 +121,11 @@ namespace Learning
 
         private void button1_Click(object sender, RoutedEventArgs e)
         {
-            thread1.Start();
+            if (!thread1.IsAlive)
+            {
+                thread1 = new Thread(yichuan);
+                thread1.Start();
+            }
         }
 
         private void button2_Click(object sender, RoutedEventArgs e)

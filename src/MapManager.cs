@@ -6,12 +6,12 @@ namespace Learning
     public class MapManager
     {
         public static int[, ,] Map;
-        public int YMax;
-        public int XMax;
+        public static int YMax;
+        public static int XMax;
         public MapManager()
         {
-            // Map is static and built only once; any later instance returns early and keeps YMax
-            // and XMax at 0.
+            // Map, YMax and XMax are static and set only once; any later instance returns early
+            // and shares them.
             if (Map != null)
             {
                 return;
@@ -38,7 +38,7 @@ namespace Learning
                     Map[0, y, x] = 1;
                 }
             }
-            // YMax and XMax are 9, so N and E moves can reach at most index 8.
+            // YMax and XMax are 9, the last index on each axis.
             YMax = Map.GetUpperBound(1);
             XMax = Map.GetUpperBound(2);
         }
@@ -71,7 +71,7 @@ namespace Learning
                 case Direction.N://NorthernWard
                     // N and S change Y, which is the third index of Map; E and W change X, which
                     // is the second index.
-                    if (role.Y + 1 < YMax && Map[0, role.X, role.Y + 1] == 0)
+                    if (role.Y + 1 <= YMax && Map[0, role.X, role.Y + 1] == 0)
                     {
                         role.Y += 1;
 
@@ -93,7 +93,7 @@ namespace Learning
                     }
                     break;
                 case Direction.E:
-                    if (role.X + 1 < XMax && Map[0, role.X + 1, role.Y] == 0)
+                    if (role.X + 1 <= XMax && Map[0, role.X + 1, role.Y] == 0)
                     {
                         role.X += 1;
                         ret = true;

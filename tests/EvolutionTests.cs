@@ -10,16 +10,16 @@ namespace Learning.Tests
     /// </summary>
     public class EvolutionTests
     {
-        // MapManager builds the static Map once and a later instance keeps XMax and YMax at 0,
-        // so the map is built once here, with the cell 9/9 marked as yichuan marks it.
+        // The map is built once, with the cell 9/9 marked as yichuan marks it; the moves go through
+        // a later instance, as when 开始 runs yichuan again.
         static readonly MapManager mapmanager = CreateMap();
 
         static MapManager CreateMap()
         {
             MapManager.Map = null;
-            MapManager m = new MapManager();
+            new MapManager();
             MapManager.Map[0, 9, 9] = -1;
-            return m;
+            return new MapManager();
         }
 
         static void WithSeed(int seed, Action action)
