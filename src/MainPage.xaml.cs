@@ -75,7 +75,7 @@ namespace Learning
                 {
                     if (a.Grade == 1) 
                     {
-                        UpdataDG("ok");
+                        ShowMessage("ok");
                         // Abort ends the loop from inside ForEach once any agent reaches a grade
                         // of exactly 1.
                         Thread.CurrentThread.Abort();
@@ -110,11 +110,11 @@ namespace Learning
                 dataGrid1.ItemsSource =list;
             });
         }
-        void UpdataDG(object OB)
+        void ShowMessage(object message)
         {
             this.Dispatcher.BeginInvoke(() =>
             {
-                MessageBox.Show( OB.ToString());
+                MessageBox.Show( message.ToString());
             });
         }
 
