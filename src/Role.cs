@@ -36,14 +36,14 @@ namespace Learning
         /// <summary>
         /// 给角色得分
         /// </summary>
-        public double GetGrade(int _X, int _Y)
+        public double GetGrade(int endX, int endY)
         {
             //P1P2距离加1的倒数，成为最后的得分。P1为终点，P2为角色停留点
 
-            Grade = 1 / (getDuration(new Point(_X, _Y), new Point(X,Y))+1);
+            Grade = 1 / (GetDistance(new Point(endX, endY), new Point(X,Y))+1);
             return Grade;
         }
-        public static double getDuration(Point p1, Point p2)
+        public static double GetDistance(Point p1, Point p2)
         {
             // This is the straight-line Euclidean distance, not the number of grid steps.
             return Math.Sqrt(Math.Pow(p2.X - p1.X, 2) + Math.Pow(p2.Y - p1.Y, 2));
