@@ -34,8 +34,7 @@ namespace Learning
         public static Direction GetARandomDirection()
         {
             // Upper bound 5 is exclusive, so the result is 1 to 4.
-            Direction d = (Direction)Enum.Parse(typeof(Direction), random.Next(1, 5).ToString(), true);
-            return d;
+            return (Direction)random.Next(1, 5);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Learning
                 {
                     // Random.Next(1,5) returns 1 to 4, which are exactly the defined Direction
                     // values.
-                    Directions[i] = (Direction)Enum.Parse(typeof(Direction), Global.random.Next(1, 5).ToString(), true);
+                    Directions[i] = (Direction)Global.random.Next(1, 5);
                 }
             }
         }

@@ -63,8 +63,7 @@ namespace Learning
             // The count is fixed at 20 here rather than read from Global.Length.
             for (int i = 0; i < 20; i++)//产生长度指定指令集
             {
-                Direction d = Global.GetARandomDirection();
-                directions.Add(d);
+                directions.Add(Global.GetARandomDirection());
             }
             r.Directions = directions.ToArray();
             return r;
