@@ -60,8 +60,7 @@ namespace Learning
         {
             Role r = new Role() { X = X, Y = Y };
             List<Direction> directions = new List<Direction>();
-            // The count is fixed at 20 here rather than read from Global.Length.
-            for (int i = 0; i < 20; i++)//产生长度指定指令集
+            for (int i = 0; i < Global.Length; i++)//产生长度指定指令集
             {
                 directions.Add(Global.GetARandomDirection());
             }
