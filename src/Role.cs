@@ -21,9 +21,7 @@ namespace Learning
             {
                 if (Global.random.NextDouble() < Global.MutateNumber)
                 {
-                    // Random.Next(1,5) returns 1 to 4, which are exactly the defined Direction
-                    // values.
-                    Directions[i] = (Direction)Global.random.Next(1, 5);
+                    Directions[i] = Global.GetARandomDirection();
                 }
             }
         }
